@@ -1,0 +1,10 @@
+using System.Web;
+
+namespace GETNetPremium_Portal
+{
+    public class PremiumDetails
+    {
+        public Premium Premium { get; set; }
+
+    }
+}
