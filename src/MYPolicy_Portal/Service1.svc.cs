@@ -13,7 +13,7 @@ namespace GETNetPremium_Portal
             string ILGAPIRes1 = string.Empty;
             string ILGAPIReq1 = string.Empty;
             string httpreq2 = string.Empty;
-            string ILGUAT_X_IBM_Client_Id = "http://203.0.113.22:8064/quoteEngine/quote";
+            string ILGUAT_X_IBM_Client_Id = System.Configuration.ConfigurationManager.AppSettings.Get("QuoteEngineAPI");
 
             //Call the Service API Request/Response
             GethospitalDetails.APIRequest ch1 = new GethospitalDetails.APIRequest();

@@ -2,7 +2,7 @@ using System.Web;
 
 namespace GETNetPremium_Portal
 {
-    public class Response
+    public class Response1
     {
         public PolCreationRespons PolCreationRespons { get; set; }
         public ReceiptCreationResponse ReceiptCreationResponse { get; set; }
@@ -10,6 +10,6 @@ namespace GETNetPremium_Portal
 
     public class Res
     {
-        public Response Response { get; set; }
+        public Response1 Response { get; set; }
     }
 }

@@ -1,0 +1,7 @@
+namespace GethospitalDetails
+{
+    // Service1 only constructs it
+    public class DAL
+    {
+    }
+}
