@@ -231,7 +231,7 @@ INSERT INTO xRef_Plan_SubPlanType (id, Product_Code, Scheme_Code, Scheme_Desc, P
 (1, '4219', '4219100001', 'Diamond 1 Lac to 4 Lac', '4219100', '4219Daimond1', '4219101'),
 (2, '4219', '4219100001', 'Diamond 5 Lac to 75 Lac', '4219100', '4219Daimond2', '4219102'),
 (3, '4219', '4219100002', 'Silver 1 Lac to 4 Lac', '4219200', '4219Silver1', '4219201'),
-(4, '4219', '4219100003', 'Silver 1 Crore to 2 Crore', '4219200', '4219Silver3', '4219203')
+(4, '4219', '4219100002', 'Silver 1 Crore to 2 Crore', '4219200', '4219Silver3', '4219203')
 GO
 
 INSERT INTO xRef_Questions (id, HB_Question_Set, HB_Question_Code, Bancs_Question_Code, Bancs_Question_Set, ESB_Question_Code) VALUES
