@@ -28,6 +28,7 @@ namespace GethospitalDetails
                 dataresponse = (HttpWebResponse)ex.Response;
             }
             string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
+            dataresponse.Close();
             response = (int)dataresponse.StatusCode + "_" + responseData;
         }
     }

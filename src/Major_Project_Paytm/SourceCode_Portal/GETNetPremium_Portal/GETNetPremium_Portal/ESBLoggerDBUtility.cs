@@ -45,6 +45,7 @@ namespace GETNetPremium_Portal
 
                 HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
                 string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
+                dataresponse.Close();
                 HRReturnResponse data = JsonConvert.DeserializeObject<HRReturnResponse>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
@@ -175,6 +176,7 @@ namespace GETNetPremium_Portal
                 wr.Proxy = new WebProxy();
                 HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
                 string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
+                dataresponse.Close();
                 GetrenewalPropslResp data = JsonConvert.DeserializeObject<GetrenewalPropslResp>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
@@ -241,6 +243,7 @@ namespace GETNetPremium_Portal
                 wr.Method = "GET";
                 HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
                 string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
+                dataresponse.Close();
                 GetRenewalDetailsResp data = JsonConvert.DeserializeObject<GetRenewalDetailsResp>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
