@@ -399,10 +399,7 @@ namespace GETNetPremium_Portal
             try
             {
 
-                if (task != null && (!(task.Status == TaskStatus.RanToCompletion
-                    && !task.IsCompleted && task.Status != TaskStatus.Running
-                    && task.Status != TaskStatus.WaitingToRun)
-                    || task.Status == TaskStatus.WaitingForActivation))
+                if (task != null && task.IsCompleted)
                 {
                     task.Dispose();
 
