@@ -81,6 +81,18 @@ namespace GETNetPremium_Portal.Tests
             Assert.Equal("HB|Not available in JARVIS", esb.MakeCallSplit("61-24-0009001-00"));
             Assert.Contains("PR-5004B", Logged(api + "?policyNumber=31-24-0001004-00"));
             Assert.Contains("GPR-9001", Logged(ConfigurationManager.AppSettings.Get("GetGRPRenewalProposalAPI") + "?policyNumber=61-24-0009001-00"));
+            foreach (string policy in new[] { "31-24-0009999-00", "31-24-0001002-00", "31-24-0001001-00", "31-24-0001003-00", "61-24-0009001-00" })
+                Assert.Contains(policy, Logged(api + "?policyNumber=" + policy));
+        }
+
+        [Fact]
+        public void BackToBackLogsOfOneCallerAreAllKept()
+        {
+            var esb = new ESBLoggerDBUtility();
+            foreach (string uri in new[] { "urn:log-1", "urn:log-2" })
+                esb.SaveWebServiceLogAsync(new ESBLoggerDBUtility.ESBLoggerOBJ { uri = uri, reqMsg = "", reqDT = DateTime.Now, resMsg = uri, respDT = DateTime.Now });
+            Assert.Equal("urn:log-1", Logged("urn:log-1"));
+            Assert.Equal("urn:log-2", Logged("urn:log-2"));
         }
 
         [Fact]
