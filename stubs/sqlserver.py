@@ -153,35 +153,20 @@ class Reader:
 
     def value(self):
         kind = self.unpack('B')
-        if kind in (0xE7, 0xA7, 0xEF, 0xAF, 0xA5, 0xAD):  # n/var/char, var/binary
+        if kind == 0xE7:  # nvarchar: what AddWithValue sends for a string
             size = self.unpack('<H')
-            if kind in (0xE7, 0xA7, 0xEF, 0xAF):
-                self.take(5)
+            self.take(5)
             if size == 0xFFFF:
                 data = self.plp()
             else:
                 n = self.unpack('<H')
                 data = None if n == 0xFFFF else self.take(n)
-            if data is None or kind in (0xA5, 0xAD):
-                return data
-            return data.decode('utf-16-le' if kind in (0xE7, 0xEF) else 'cp1252')
-        if kind in (0x26, 0x68, 0x6D, 0x6F):  # intn, bitn, fltn, datetimen
+            return None if data is None else data.decode('utf-16-le')
+        if kind == 0x6F:  # datetimen: what AddWithValue sends for a DateTime
             self.take(1)
-            n = self.unpack('B')
-            data = self.take(n)
-            if n == 0:
+            if self.unpack('B') == 0:
                 return None
-            if kind == 0x26:
-                return int.from_bytes(data, 'little', signed=True)
-            if kind == 0x68:
-                return data[0]
-            if kind == 0x6D:
-                return struct.unpack('<f' if n == 4 else '<d', data)[0]
-            if n == 4:
-                days, minutes = struct.unpack('<HH', data)
-                ticks = minutes * 60 * 300
-            else:
-                days, ticks = struct.unpack('<iI', data)
+            days, ticks = struct.unpack('<iI', self.take(8))
             moment = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, milliseconds=ticks * 10 / 3)
             return moment.strftime('%Y-%m-%d %H:%M:%S.%f')[:-3]
         raise ValueError('parameter type 0x%02X is not handled by this stand-in' % kind)
@@ -268,8 +253,6 @@ class Handler(socketserver.BaseRequestHandler):
                             self.send(results_tokens(rpc(db, data), True) + b'\x79' + struct.pack('<i', 0) + done(0xFE, 0, 0))
                     except (sqlite3.Error, LookupError, ValueError, IndexError) as ex:
                         self.send(error_token(50000, str(ex)) + done(0xFE if kind == 0x03 else 0xFD, 0x02, 0))
-                elif kind == 0x06:  # attention
-                    self.send(done(0xFD, 0x20, 0))
         except ConnectionError:
             pass
 
