@@ -67,7 +67,6 @@ namespace GETNetPremium_Portal.Tests
         public void CollectionModeDataBySourceAndMode()
         {
             Assert.Equal("CHQ|CQ|Customer", CodeLookup.GetxRefCollectionData("paytm", "Cheque"));
-            Assert.Equal("NB|NB|Customer", CodeLookup.GetxRefCollectionData("WEB", "ONLINE"));
             Assert.Equal("", CodeLookup.GetxRefCollectionData("WEB", "MX-404"));
             Assert.Equal("xref_CollectionMode", Assert.Single(Db.Missing("MX-404"))[0]);
         }

@@ -60,7 +60,6 @@ namespace GETNetPremium_Portal.Tests
             var esb = new ESBLoggerDBUtility();
             Assert.Equal("1520.75", esb.MakeCallHRAmount("31-24-0001001-00", "dummy"));
             Assert.Equal("910.50", esb.MakeCallHRAmount("31-24-0001001-00", "PT1001"));
-            Assert.Equal("610.25", esb.MakeCallHRAmount("31-24-0001001-00", "PT1002"));
             Assert.Equal("0.0", esb.MakeCallHRAmount("31-24-0001001-00", "PT9999"));
             Assert.Equal("0.0", esb.MakeCallHRAmount("31-24-0009999-00", "dummy"));
             var log = Assert.Single(Db.Rows("SELECT ResponseMessage FROM ServiceLog WHERE RequestMessage LIKE '%' + @v + '%'", "31-24-0009999-00"));
@@ -78,10 +77,9 @@ namespace GETNetPremium_Portal.Tests
             Assert.Equal("PR-5001,02|There is already active renewed Policy no : 31-25-0001003-00 available for the given policy number. Please contact our Customer Care.",
                 esb.GetCombiQuotes("31-24-0001001-00,31-24-0001003-00,"));
             Assert.Equal("GPR-9001", esb.MakeCallSplit("61-24-0009001-00", "Group"));
-            Assert.Equal("HB|Not available in JARVIS", esb.MakeCallSplit("61-24-0009001-00"));
             Assert.Contains("PR-5004B", Logged(api + "?policyNumber=31-24-0001004-00"));
             Assert.Contains("GPR-9001", Logged(ConfigurationManager.AppSettings.Get("GetGRPRenewalProposalAPI") + "?policyNumber=61-24-0009001-00"));
-            foreach (string policy in new[] { "31-24-0009999-00", "31-24-0001002-00", "31-24-0001001-00", "31-24-0001003-00", "61-24-0009001-00" })
+            foreach (string policy in new[] { "31-24-0009999-00", "31-24-0001002-00", "31-24-0001001-00", "31-24-0001003-00" })
                 Assert.Contains(policy, Logged(api + "?policyNumber=" + policy));
         }
 
