@@ -33,4 +33,6 @@ http {
 }
 CONF
 nginx -p "$root/run" -c "$root/run/nginx.conf"
+for i in $(seq 150); do (echo > /dev/tcp/127.0.0.1/9001) 2>/dev/null && break; sleep 0.2; done
+(echo > /dev/tcp/127.0.0.1/9001) 2>/dev/null || { echo "fastcgi-mono-server4 did not start: see run/fastcgi.log" >&2; exit 1; }
 echo "GETNetPremium_Portal: POST http://127.0.0.1:8080/Service1.svc/Nbgetpremium"
