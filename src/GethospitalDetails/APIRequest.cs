@@ -14,9 +14,8 @@ namespace GethospitalDetails
             wr.Method = "POST";
             wr.ContentType = "application/json";
             Byte[] byteArray = Encoding.UTF8.GetBytes(json);
-            Stream dataStream = wr.GetRequestStream();
-            dataStream.Write(byteArray, 0, byteArray.Length);
-            dataStream.Close();
+            using (Stream dataStream = wr.GetRequestStream())
+                dataStream.Write(byteArray, 0, byteArray.Length);
 
             HttpWebResponse dataresponse;
             try
@@ -27,9 +26,9 @@ namespace GethospitalDetails
             {
                 dataresponse = (HttpWebResponse)ex.Response;
             }
-            string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
-            dataresponse.Close();
-            response = (int)dataresponse.StatusCode + "_" + responseData;
+            using (dataresponse)
+            using (StreamReader reader = new StreamReader(dataresponse.GetResponseStream()))
+                response = (int)dataresponse.StatusCode + "_" + reader.ReadToEnd();
         }
     }
 }

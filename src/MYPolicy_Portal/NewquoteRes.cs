@@ -52,15 +52,15 @@ namespace GETNetPremium_Portal
 
                     if (JSONObj.productName != null && JSONObj.productName != "")
                     {
-                        PC.productName = "";
+                        PC.productName = JSONObj.productName.ToString();
                     }
-                    if (JSONObj.productName == null && JSONObj.productName == "")
+                    if (JSONObj.productName == null || JSONObj.productName == "")
                     {
                         PC.productName = "";
                     }
                     if (JSONObj.productCode != null && JSONObj.productCode != "")
                     {
-                        PC.productCode = "";
+                        PC.productCode = JSONObj.productCode.ToString();
                     }
                     if (JSONObj.quoteStartDate != null && JSONObj.quoteStartDate != "")
                     {
@@ -178,7 +178,7 @@ namespace GETNetPremium_Portal
             catch (Exception ex)
             {
                 ex.Message.ToString();
-                return finalJsonString2;
+                throw;
             }
 
         }

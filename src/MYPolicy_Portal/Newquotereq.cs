@@ -89,7 +89,7 @@ namespace GETNetPremium_Portal
                 basicDetails = new BasicDetail();
                 basicDetails.multisetAttribute = null;
                 basicDetails.name = "Sub Plan Type";
-                basicDetails.value = JSONObj.PolicyCreationRequest.Plan_Code.ToString();
+                basicDetails.value = JSONObj.PolicyCreationRequest.Plan_Code;
                 rootObject.basicDetails.Add(basicDetails);
 
                 if (JSONObj.PolicyCreationRequest.Plan_Code != null && JSONObj.PolicyCreationRequest.Plan_Code != "")
@@ -242,7 +242,7 @@ namespace GETNetPremium_Portal
                 basicDetails.name = "Applicable Sum Insured";
                 if (Opt_SI_KSK == "")
                 {
-                    basicDetails.value = JSONObj.ClientCreation.annualIncome.ToString();
+                    basicDetails.value = JSONObj.ClientCreation.annualIncome;
                 }
                 else
                 {
@@ -339,7 +339,7 @@ namespace GETNetPremium_Portal
                     memberDetails.name = "Applicable Sum Insured";
                     if (Opt_SI_KSK == "")
                     {
-                        memberDetails.value = JSONObj.ClientCreation.annualIncome.ToString();
+                        memberDetails.value = JSONObj.ClientCreation.annualIncome;
                     }
                     else
                     {
@@ -447,7 +447,7 @@ namespace GETNetPremium_Portal
                         }
                     }
 
-                    applisum = JSONObj.ClientCreation.annualIncome.ToString();
+                    applisum = JSONObj.ClientCreation.annualIncome;
                     memberDetails = new MemberDetail();
                     memberDetails.multisetAttribute = null;
                     memberDetails.name = "Options";
@@ -475,7 +475,7 @@ namespace GETNetPremium_Portal
                         memberDetails = new MemberDetail();
                         memberDetails.multisetAttribute = null;
                         memberDetails.name = "Member Name";
-                        memberDetails.value = firstname + middlename + lastname;
+                        memberDetails.value = string.Join(" ", new[] { firstname, middlename, lastname }.Where(n => !string.IsNullOrEmpty(n)));
                         member.memberDetails.Add(memberDetails);
                     }
 
@@ -612,13 +612,13 @@ namespace GETNetPremium_Portal
             catch (Exception ex)
             {
                 ex.Message.ToString();
-                return finalJsonString2;
+                throw;
             }
         }
         public static int CalculateAge(string dateOfBirth)
         {
             // Convert the date of birth string to a DateTime object.
-            string[] dateFormats = { "yyyy-MM-dd", "MM/dd/yyyy", "dd/MM/yyyy" };
+            string[] dateFormats = { "yyyy-MM-dd", "dd/MM/yyyy", "MM/dd/yyyy" };
 
             if (DateTime.TryParseExact(dateOfBirth, dateFormats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime dob))
             {

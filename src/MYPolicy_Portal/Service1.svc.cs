@@ -46,7 +46,7 @@ namespace GETNetPremium_Portal
             catch (Exception ex)
             {
                 ex.Message.ToString();
-                return Premiumjson;
+                throw;
             }
         }
        
