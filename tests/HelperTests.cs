@@ -48,6 +48,7 @@ namespace GETNetPremium_Portal.Tests
             string dob = "01/01/" + (DateTime.Now.Year - 50);
             Assert.Equal(50, CalculateAGE.CalculateAgePORT(dob, Ago(-1)));
             Assert.Equal(49, CalculateAGE.CalculateAgePORT(dob, Ago(1)));
+            Assert.Equal(49, CalculateAGE.CalculateAgePORT(Ago(50, 1), Ago(-1)));
             Assert.Equal(0, CalculateAGE.CalculateAgePORT(null, Ago(1)));
             Assert.Throws<ArgumentException>(() => CalculateAGE.CalculateAgePORT("50 years", Ago(1)));
         }

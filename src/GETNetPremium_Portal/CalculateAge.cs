@@ -54,13 +54,15 @@ namespace GETNetPremium_Portal
 
             bool result = DateTime.TryParseExact(dateOfBirth, Dateformat, provider, DateTimeStyles.None, out date);
             bool resultPrepol = DateTime.TryParseExact(prePolExpDate, Dateformat, provider, DateTimeStyles.None, out PrepolDate);
-            if (!result)
+            if (!result || !resultPrepol)
             {
                 throw new ArgumentException("Invalid dateFormat for Age Calculation");
             }
             if (DateTime.Now.Date <= PrepolDate.Date)
             {
                 age = DateTime.Now.Year - date.Year;
+                if (DateTime.Now.Month < date.Month || (DateTime.Now.Month == date.Month && DateTime.Now.Day < date.Day))
+                    age--;
             }
             else 
             {
