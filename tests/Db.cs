@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Threading;
-using Xunit;
-
-// The project's caches are static dictionaries read without a lock: one test at a time
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace GETNetPremium_Portal.Tests
 {

@@ -77,7 +77,7 @@ namespace GETNetPremium_Portal.Tests
             Assert.Equal("SPR", CodeLookup.DB_GetRommCategory("4219", "4219100001", "500000", 0));
             Assert.Equal("Shared Room", CodeLookup.DB_GetRommCategory("4219", "4219100001", "300000", 1));
             Assert.Equal("ANY", CodeLookup.DB_GetRommCategory("5221", "5221100001", "NaN", 0));
-            Assert.Throws<ArgumentOutOfRangeException>(() => CodeLookup.DB_GetRommCategory("4219", "4219100001", "450000", 0));
+            Assert.Equal("", CodeLookup.DB_GetRommCategory("4219", "4219100001", "450000", 0));
         }
 
         [Fact]

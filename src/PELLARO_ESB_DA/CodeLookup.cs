@@ -18,6 +18,7 @@ namespace GETNetPremium_Portal
         #region "Constants..."
         public static string conStrABHIESB = System.Configuration.ConfigurationManager.ConnectionStrings["Str"].ConnectionString;
         private static Dictionary<string, List<string>> RFBShemeCodeColl = new Dictionary<string, List<string>>();
+        private static readonly object UniqueDigitsLock = new object();
         #endregion
 
         public static string GetCoverValue(string coverName)
@@ -149,7 +150,7 @@ namespace GETNetPremium_Portal
             {
                 dbCon.Close();
             }
-            return resultList[i];
+            return i < resultList.Count ? resultList[i] : string.Empty;
         }
 
         public static string ReverseCRefForFieldClaimStatus(string category, string BaNCSCode)
@@ -794,7 +795,7 @@ namespace GETNetPremium_Portal
         public static string mapsubPlanType(string prodtCode)
         {
             string subPlanMapCodes = "5221,4221,4226,4227,4219";
-            if (subPlanMapCodes.Contains(prodtCode))
+            if (subPlanMapCodes.Split(',').Contains(prodtCode))
             {
                 return "true";
             }
@@ -896,8 +897,11 @@ namespace GETNetPremium_Portal
 
         public static string GenerateUniqueDigits()
         {
-            Thread.Sleep(1);
-            return DateTime.Now.ToString("yyMMddHHmmssffff");
+            lock (UniqueDigitsLock)
+            {
+                Thread.Sleep(1);
+                return DateTime.Now.ToString("yyMMddHHmmssffff");
+            }
         }
         #endregion
         #region RFB Renewal scheme code
@@ -960,17 +964,20 @@ namespace GETNetPremium_Portal
         }
         public static bool KeyExistsInRFBShemeCodeColl(string keyName)
         {
-            if (RFBShemeCodeColl.ContainsKey(keyName.ToUpper()))
-                return true;
-            else
-                return false;
+            lock (RFBShemeCodeColl)
+            {
+                if (RFBShemeCodeColl.ContainsKey(keyName.ToUpper()))
+                    return true;
+                else
+                    return false;
+            }
         }
         public static List<string> RFBShemeCodeCollList(string keyName)
         {
             List<string> schemCode = null;
             try
             {
-                schemCode = RFBShemeCodeColl[keyName.ToUpper()];
+                lock (RFBShemeCodeColl) schemCode = RFBShemeCodeColl[keyName.ToUpper()];
             }
             catch (KeyNotFoundException keyEx)
             {

@@ -32,7 +32,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = filter_Code_TO_bancs_CodeCollection[keyName.ToUpper()];
+                lock (filter_Code_TO_bancs_CodeCollection) retVal = filter_Code_TO_bancs_CodeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -53,8 +53,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInfilter_Code_TO_bancs_CodeInfo(string keyName)
         {
-            if (filter_Code_TO_bancs_CodeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (filter_Code_TO_bancs_CodeCollection)
+            {
+                if (filter_Code_TO_bancs_CodeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion
 
@@ -64,7 +67,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = bancs_Code_TO_filter_CodeCollection[keyName.ToUpper()];
+                lock (bancs_Code_TO_filter_CodeCollection) retVal = bancs_Code_TO_filter_CodeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -85,8 +88,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInbancs_Code_TO_filter_CodeInfo(string keyName)
         {
-            if (bancs_Code_TO_filter_CodeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (bancs_Code_TO_filter_CodeCollection)
+            {
+                if (bancs_Code_TO_filter_CodeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion
 
@@ -97,7 +103,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = filter_Code_TO_bancs_DescCollection[keyName.ToUpper()];
+                lock (filter_Code_TO_bancs_DescCollection) retVal = filter_Code_TO_bancs_DescCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -119,8 +125,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInfilter_Code_TO_bancs_descInfo(string keyName)
         {
-            if (filter_Code_TO_bancs_DescCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (filter_Code_TO_bancs_DescCollection)
+            {
+                if (filter_Code_TO_bancs_DescCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion
 
@@ -130,7 +139,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = bancs_Code_TO_filter_DescCollection[keyName.ToUpper()];
+                lock (bancs_Code_TO_filter_DescCollection) retVal = bancs_Code_TO_filter_DescCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -151,8 +160,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInbancs_Code_TO_filter_descInfo(string keyName)
         {
-            if (bancs_Code_TO_filter_DescCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (bancs_Code_TO_filter_DescCollection)
+            {
+                if (bancs_Code_TO_filter_DescCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion
 
@@ -163,7 +175,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = filter_desc_TO_bancs_codeCollection[keyName.ToUpper()];
+                lock (filter_desc_TO_bancs_codeCollection) retVal = filter_desc_TO_bancs_codeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -184,8 +196,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInfilter_desc_TO_bancs_CodeInfo(string keyName)
         {
-            if (filter_desc_TO_bancs_codeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (filter_desc_TO_bancs_codeCollection)
+            {
+                if (filter_desc_TO_bancs_codeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion FilterCode Description to Bancs Code
 
@@ -196,7 +211,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = bancs_desc_TO_filter_codeCollection[keyName.ToUpper()];
+                lock (bancs_desc_TO_filter_codeCollection) retVal = bancs_desc_TO_filter_codeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -218,8 +233,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInbancs_desc_TO_filter_CodeInfo(string keyName)
         {
-            if (bancs_desc_TO_filter_codeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (bancs_desc_TO_filter_codeCollection)
+            {
+                if (bancs_desc_TO_filter_codeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         #endregion Bancs Code Description to FilterCode
 
@@ -228,7 +246,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = ESBCrossRef_TO_bancs_codeCollection[keyName.ToUpper()];
+                lock (ESBCrossRef_TO_bancs_codeCollection) retVal = ESBCrossRef_TO_bancs_codeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -242,7 +260,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = ESBCrossRef_TO_HB_codeQuestionCollection[keyName.ToUpper()];
+                lock (ESBCrossRef_TO_HB_codeQuestionCollection) retVal = ESBCrossRef_TO_HB_codeQuestionCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -273,13 +291,19 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInESBCrossRef_TO_bancs_CodeInfo(string keyName)
         {
-            if (ESBCrossRef_TO_bancs_codeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (ESBCrossRef_TO_bancs_codeCollection)
+            {
+                if (ESBCrossRef_TO_bancs_codeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
         public static bool KeyExistsInESBCrossRef_TO_HB_QCodeInfo(string keyName)
         {
-            if (ESBCrossRef_TO_HB_codeQuestionCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (ESBCrossRef_TO_HB_codeQuestionCollection)
+            {
+                if (ESBCrossRef_TO_HB_codeQuestionCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
 
         public static string SchemCode_TO_bancs_PlanCode(string keyName)
@@ -287,7 +311,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = SchemCode_TO_PlanTypeCollection[keyName.ToUpper()];
+                lock (SchemCode_TO_PlanTypeCollection) retVal = SchemCode_TO_PlanTypeCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -308,8 +332,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInSchemeCode_To_bancsPlanCode(string keyName)
         {
-            if (SchemCode_TO_PlanTypeCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (SchemCode_TO_PlanTypeCollection)
+            {
+                if (SchemCode_TO_PlanTypeCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
 
         #region Bancs Collection Mode Data
@@ -319,7 +346,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = BancsCollectionModeDataCollection[keyName.ToUpper()];
+                lock (BancsCollectionModeDataCollection) retVal = BancsCollectionModeDataCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -340,8 +367,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInBancsCollectionModeData(string keyName)
         {
-            if (BancsCollectionModeDataCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (BancsCollectionModeDataCollection)
+            {
+                if (BancsCollectionModeDataCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
 
         #endregion Bancs Collection Mode Data
@@ -353,7 +383,7 @@ namespace GETNetPremium_Portal
             string retVal = null;
             try
             {
-                retVal = UomConversionCollection[keyName.ToUpper()];
+                lock (UomConversionCollection) retVal = UomConversionCollection[keyName.ToUpper()];
             }
             catch (KeyNotFoundException SysEx)
             {
@@ -406,8 +436,11 @@ namespace GETNetPremium_Portal
 
         public static bool KeyExistsInUomConversionCathe(string keyName)
         {
-            if (UomConversionCollection.ContainsKey(keyName.ToUpper())) return true;
-            else return false;
+            lock (UomConversionCollection)
+            {
+                if (UomConversionCollection.ContainsKey(keyName.ToUpper())) return true;
+                else return false;
+            }
         }
 
         #endregion UOM Conversion
