@@ -28,6 +28,12 @@ namespace GETNetPremium_Portal.Tests
 
             Assert.Equal("", CodeLookup.GetReferenceValuee("ClaimStatus", "CX-404", "bancs_code_to_filter_code"));
             Assert.Equal("Get_Decode_Value_By_Category_product", Assert.Single(Db.Missing("CX-404"))[0]);
+
+            var esb = new ESBLoggerDBUtility();
+            foreach (string key in new[] { "XR-1", "XR-2" })
+                esb.SavexRefMMissingAsync(new ESBLoggerDBUtility.xREFMissingOBJ { tableName = "T", keyName = key, desc = "D", category = "C" });
+            Assert.Single(Db.Missing("XR-1"));
+            Assert.Single(Db.Missing("XR-2"));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace GETNetPremium_Portal
             string strHRAmount = "0.0";
             string ReqMsg = "{\"Metadata\": {\"Sender\": {\"ServiceCode\": \"SRV027\",\"LogicalID\": \"BaNCS\"," +
                " \"TaskID\": \"PolicyWise Retrieval\",\"ReferenceID\": \"10023\"," +
-               " \"CreationDateTime\": \"" + DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss") + "\"," +
+               " \"CreationDateTime\": \"" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "\"," +
                "\"TODID\": \"" + Convert.ToString(Guid.NewGuid()) + "\"" +
                " } }, \"HRS_POLICYWISE_RETRIEVAL\":" +
                " { \"policy_number\":\"" + pNo + "\"," +
@@ -43,9 +43,9 @@ namespace GETNetPremium_Portal
                 dataStream.Write(byteArray, 0, byteArray.Length);
                 dataStream.Close();
 
-                HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
-                string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
-                dataresponse.Close();
+                string responseData;
+                using (HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse())
+                    responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
                 HRReturnResponse data = JsonConvert.DeserializeObject<HRReturnResponse>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
@@ -174,9 +174,9 @@ namespace GETNetPremium_Portal
                 HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(URL);
                 wr.Method = "GET";             
                 wr.Proxy = new WebProxy();
-                HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
-                string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
-                dataresponse.Close();
+                string responseData;
+                using (HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse())
+                    responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
                 GetrenewalPropslResp data = JsonConvert.DeserializeObject<GetrenewalPropslResp>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
@@ -241,9 +241,9 @@ namespace GETNetPremium_Portal
 
                 HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(URL);
                 wr.Method = "GET";
-                HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse();
-                string responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
-                dataresponse.Close();
+                string responseData;
+                using (HttpWebResponse dataresponse = (HttpWebResponse)wr.GetResponse())
+                    responseData = new StreamReader(dataresponse.GetResponseStream()).ReadToEnd();
                 GetRenewalDetailsResp data = JsonConvert.DeserializeObject<GetRenewalDetailsResp>(responseData);
 
                 objWBLog.respDT = DateTime.Now;
@@ -392,25 +392,28 @@ namespace GETNetPremium_Portal
         }
 
         Task task = null;
+        readonly object taskLock = new object();
 
         static AutoResetEvent autoReset = new AutoResetEvent(true);
         public void SaveWebServiceLogAsync(ESBLoggerOBJ objWebServiceLog)
         {
             try
             {
-
-                if (task != null && task.IsCompleted)
+                lock (taskLock)
                 {
-                    task.Dispose();
+                    if (task != null && task.IsCompleted)
+                    {
+                        task.Dispose();
 
+                    }
+                    task = Task.Factory.StartNew(() =>
+                    {
+                        autoReset.WaitOne();
+                        DBServiceLog(objWebServiceLog);
+                    })
+
+                    .ContinueWith(t => autoReset.Set());
                 }
-                task = Task.Factory.StartNew(() =>
-                {
-                    autoReset.WaitOne();
-                    DBServiceLog(objWebServiceLog);
-                })
-
-                .ContinueWith(t => autoReset.Set());
             }
             catch (Exception)
             {
@@ -420,22 +423,21 @@ namespace GETNetPremium_Portal
         {
             try
             {
-
-                if (task != null && (!(task.Status == TaskStatus.RanToCompletion
-                    && !task.IsCompleted && task.Status != TaskStatus.Running
-                    && task.Status != TaskStatus.WaitingToRun)
-                    || task.Status == TaskStatus.WaitingForActivation))
+                lock (taskLock)
                 {
-                    task.Dispose();
+                    if (task != null && task.IsCompleted)
+                    {
+                        task.Dispose();
 
+                    }
+                    task = Task.Factory.StartNew(() =>
+                    {
+                        autoReset.WaitOne();
+                        DBxRefMissing(objWebServiceLog);
+                    })
+
+                    .ContinueWith(t => autoReset.Set());
                 }
-                task = Task.Factory.StartNew(() =>
-                {
-                    autoReset.WaitOne();
-                    DBxRefMissing(objWebServiceLog);
-                })
-
-                .ContinueWith(t => autoReset.Set());
             }
             catch (Exception)
             {
