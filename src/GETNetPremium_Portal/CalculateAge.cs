@@ -60,9 +60,7 @@ namespace GETNetPremium_Portal
             }
             if (DateTime.Now.Date <= PrepolDate.Date)
             {
-                age = DateTime.Now.Year - date.Year;
-                if (DateTime.Now.Month < date.Month || (DateTime.Now.Month == date.Month && DateTime.Now.Day < date.Day))
-                    age--;
+                age = CalculateAge(dateOfBirth);
             }
             else 
             {
