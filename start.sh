@@ -3,7 +3,7 @@
 # `./start.sh stop` stops them all.
 set -e
 cd "$(dirname "$0")"
-root=$PWD app=$PWD/src/MYPolicy_Portal
+root=$PWD app=$PWD/src/GETNetPremium_Portal
 mkdir -p run/tmp
 [ -f run/nginx.pid ] && nginx -p "$root/run" -c "$root/run/nginx.conf" -s stop 2>/dev/null || true
 [ -f run/fastcgi.pid ] && kill "$(cat run/fastcgi.pid)" 2>/dev/null || true
