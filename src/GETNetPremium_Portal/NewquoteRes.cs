@@ -5,28 +5,24 @@ namespace GETNetPremium_Portal
 {
     public class NewquoteRes
     {
-        public string newquoteres(string res1)
+        public string newquoteres(string engineResponse)
         {
-            var JSONObj = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = Int32.MaxValue }.Deserialize<response2>(res1);
-            Res Reser = new Res();
-            Reser.Response = new Response1();
+            var JSONObj = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = Int32.MaxValue }.Deserialize<response2>(engineResponse);
             Response1 Resp = new Response1();
             Resp.PolCreationRespons = new PolCreationRespons();
             PolCreationRespons PC = new PolCreationRespons();
             PC.premiumDetails = new PremiumDetails();
             PremiumDetails PDS = new PremiumDetails();
             PDS.Premium = new Premium();
-            Premium PDS1 = new Premium();
+            Premium premium = new Premium();
             PC.errorList = new ErrorList();
-            ErrorList PC15 = new ErrorList();
-            PC15.ErrorObject = new ErrorObject();
+            ErrorList errorList = new ErrorList();
+            errorList.ErrorObject = new ErrorObject();
             ErrorObject EOBT = new ErrorObject();
             Resp.ReceiptCreationResponse = new ReceiptCreationResponse();
             ReceiptCreationResponse RCRT = new ReceiptCreationResponse();
             DateConverter DateConvert = new DateConverter();
            
-            string finalJsonString2 = string.Empty;
-
             try
             {               
                     PC.customerId = "";
@@ -64,8 +60,8 @@ namespace GETNetPremium_Portal
                     }
                     if (JSONObj.quoteStartDate != null && JSONObj.quoteStartDate != "")
                     {
-                    string quoteenddate = JSONObj.quoteStartDate.ToString();
-                    string dateConv = DateConvert.ConvertDateFormat(quoteenddate);
+                    string quoteStartDate = JSONObj.quoteStartDate.ToString();
+                    string dateConv = DateConvert.ConvertDateFormat(quoteStartDate);
                         PC.quoteValidFromDate = dateConv.ToString();
                     }
 
@@ -82,10 +78,10 @@ namespace GETNetPremium_Portal
                 if (JSONObj.quotePremiumDetails.basePremium != null && JSONObj.quotePremiumDetails.basePremium != "")
                 {
                     string basepremiuim = JSONObj.quotePremiumDetails.basePremium.ToString();
-                    if (double.TryParse(basepremiuim, out double pre1))
+                    if (double.TryParse(basepremiuim, out double basePremiumVal))
                     {
-                        var roundedPremium = Math.Round(pre1);
-                        PDS1.BasePremium = roundedPremium.ToString();
+                        var roundedPremium = Math.Round(basePremiumVal);
+                        premium.BasePremium = roundedPremium.ToString();
                     }
                 }
                 if (JSONObj.quotePremiumDetails.premiumAfterDiscount != "" && JSONObj.quotePremiumDetails.premiumAfterDiscount != null)
@@ -94,29 +90,29 @@ namespace GETNetPremium_Portal
                     if (double.TryParse(netpremiuim, out double netPremiumVal))
                     {
                         var roundedPremium = Math.Round(netPremiumVal);
-                        PDS1.NetPremium = roundedPremium.ToString();
+                        premium.NetPremium = roundedPremium.ToString();
                     }
                 }
                 if (JSONObj.quotePremiumDetails.tax != "" && JSONObj.quotePremiumDetails.tax != null)
                 {
                     string stpremiuim = JSONObj.quotePremiumDetails.tax.ToString();
-                    if (double.TryParse(stpremiuim, out double netPremiumVal1))
+                    if (double.TryParse(stpremiuim, out double taxVal))
                     {
-                        var roundedPremium = Math.Round(netPremiumVal1);
-                        PDS1.ServiceTax = roundedPremium.ToString();
+                        var roundedPremium = Math.Round(taxVal);
+                        premium.ServiceTax = roundedPremium.ToString();
                     }
                 }
-                        PDS1.SBC = "0";
-                        PDS1.KKC = "0";
-                        PDS1.BMI_loading = "0.00";
+                        premium.SBC = "0";
+                        premium.KKC = "0";
+                        premium.BMI_loading = "0.00";
                 if (JSONObj.quotePremiumDetails.premiumAfterTax != "" && JSONObj.quotePremiumDetails.premiumAfterTax != null)
                 {
                     string grosspremiuim = JSONObj.quotePremiumDetails.premiumAfterTax.ToString();
-                    if (double.TryParse(grosspremiuim, out double netPremiumVal2))
+                    if (double.TryParse(grosspremiuim, out double grossPremiumVal))
                     {
-                        var roundedPremium = Math.Round(netPremiumVal2);
-                        PDS1.GrossPremium = roundedPremium.ToString();
-                        PDS1.FinalPremium = roundedPremium.ToString();
+                        var roundedPremium = Math.Round(grossPremiumVal);
+                        premium.GrossPremium = roundedPremium.ToString();
+                        premium.FinalPremium = roundedPremium.ToString();
                     }
                 }
                 if (JSONObj.quotePremiumDetails.discount != "" && JSONObj.quotePremiumDetails.discount != null)
@@ -126,7 +122,7 @@ namespace GETNetPremium_Portal
                     if (double.TryParse(discount, out double discountVal))
                     {
                         var roundedDiscount = Math.Round(discountVal);
-                        PDS1.Discount_Amount = roundedDiscount.ToString();
+                        premium.Discount_Amount = roundedDiscount.ToString();
                     }
                 }
                 if (JSONObj.quotePremiumDetails.loading != "" && JSONObj.quotePremiumDetails.loading != null)
@@ -135,8 +131,8 @@ namespace GETNetPremium_Portal
                     string loading= JSONObj.quotePremiumDetails.loading.ToString();
                     if (double.TryParse(loading, out double loadingVal))
                     {
-                        var roundedDiscount = Math.Round(loadingVal);
-                        PDS1.Loading_Amount = roundedDiscount.ToString();
+                        var roundedLoading = Math.Round(loadingVal);
+                        premium.Loading_Amount = roundedLoading.ToString();
                     }
                 }
                 PC.MedicalTestInfo = "";
@@ -164,16 +160,14 @@ namespace GETNetPremium_Portal
                 RCRT.ExcessAmount = "";
 
                 PC.premiumDetails = PDS;
-                PDS.Premium = PDS1;
-                PC.errorList = PC15;
-                PC15.ErrorObject = EOBT;
+                PDS.Premium = premium;
+                PC.errorList = errorList;
+                errorList.ErrorObject = EOBT;
 
                 Resp.PolCreationRespons = PC;
                 Resp.ReceiptCreationResponse = RCRT;
 
-                finalJsonString2 = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(Resp).ToString();
-
-                return finalJsonString2;
+                return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(Resp);
             }
             catch (Exception ex)
             {

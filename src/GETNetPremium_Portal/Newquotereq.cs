@@ -15,9 +15,6 @@ namespace GETNetPremium_Portal
             string firstname = string.Empty;
             string middlename = string.Empty;
             string lastname = string.Empty;
-            string membername = string.Empty;
-            string Options = string.Empty;
-            string finalJsonString2 = string.Empty;
             Request1 rootObject = new Request1();
             rootObject.basicDetails = new List<BasicDetail>();
             BasicDetail basicDetails = new BasicDetail();
@@ -47,12 +44,8 @@ namespace GETNetPremium_Portal
             rootObject.flag = flag;
             string EIBM = "Y";
             string EIBS = "N";
-            string room_rent_limit = string.Empty;
             CalculateAGE DayCalculator = new CalculateAGE();
-            string Opt_Zone_Code_KSK = string.Empty;
-            string Department_Code_KSK = string.Empty;
             string Opt_SI_KSK = string.Empty;
-            string Opt_Zone_KSK = string.Empty;
             var JSONObj = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = Int32.MaxValue }.Deserialize<Request>(request);
 
             try
@@ -134,9 +127,6 @@ namespace GETNetPremium_Portal
                 }
                     if (JSONObj.PolicyCreationRequest.Source_Name != null && JSONObj.PolicyCreationRequest.Source_Name != "")
                     {
-                        room_rent_limit = JSONObj.PolicyCreationRequest.Source_Name.ToString();
-
-
                         basicDetails = new BasicDetail();
                         basicDetails.multisetAttribute = null;
                         basicDetails.name = "Source Code";
@@ -364,7 +354,7 @@ namespace GETNetPremium_Portal
                     memberDetails = new MemberDetail();
                     memberDetails.multisetAttribute = null;
                     memberDetails.name = "Deductible_Amount";
-                    memberDetails.value = "0";
+                    memberDetails.value = maxdeduc;
                     member.memberDetails.Add(memberDetails);
 
                     memberDetails = new MemberDetail();
@@ -605,9 +595,7 @@ namespace GETNetPremium_Portal
                    
                 }
                 
-                finalJsonString2 = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rootObject).ToString();  
-
-                return finalJsonString2;
+                return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rootObject);
             }
             catch (Exception ex)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ServiceModel;
 
 
@@ -10,14 +9,12 @@ namespace GETNetPremium_Portal
     {       
         public string Nbgetpremium(Request request)
         {
-            string ILGAPIRes1 = string.Empty;
-            string ILGAPIReq1 = string.Empty;
-            string httpreq2 = string.Empty;
-            string ILGUAT_X_IBM_Client_Id = System.Configuration.ConfigurationManager.AppSettings.Get("QuoteEngineAPI");
+            string quoteEngineResponse = string.Empty;
+            string requestJson = string.Empty;
+            string quoteEngineUrl = System.Configuration.ConfigurationManager.AppSettings.Get("QuoteEngineAPI");
 
             //Call the Service API Request/Response
-            GethospitalDetails.APIRequest ch1 = new GethospitalDetails.APIRequest();
-            Hashtable hs1 = new Hashtable();
+            GethospitalDetails.APIRequest apiRequest = new GethospitalDetails.APIRequest();
             GethospitalDetails.DAL fc = new GethospitalDetails.DAL();
             string Premiumjson = string.Empty;
             string Premiumjsonreq = string.Empty;
@@ -28,17 +25,17 @@ namespace GETNetPremium_Portal
             try
             {
                 //Serialize Request
-                httpreq2 = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(request).ToString();
+                requestJson = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(request);
 
                 //Build the quote engine request
-                Premiumjsonreq = NCRequest.quotereq(httpreq2);
+                Premiumjsonreq = NCRequest.quotereq(requestJson);
 
                 //Post the request to the quote engine and get the JSON response
-                ch1.callApi(ILGUAT_X_IBM_Client_Id, Premiumjsonreq, ref ILGAPIRes1);
-                ILGAPIRes1 = ILGAPIRes1.Replace("200_", "");
+                apiRequest.callApi(quoteEngineUrl, Premiumjsonreq, ref quoteEngineResponse);
+                quoteEngineResponse = quoteEngineResponse.Replace("200_", "");
 
                 //Build the portal response
-                Premiumjson = NCResponse.newquoteres(ILGAPIRes1);
+                Premiumjson = NCResponse.newquoteres(quoteEngineResponse);
                 Premiumjson = Premiumjson.Replace("200_", "");
 
                 return Premiumjson;
