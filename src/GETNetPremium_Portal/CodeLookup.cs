@@ -114,12 +114,8 @@ namespace GETNetPremium_Portal
         {
             SI = SI.Replace("NaN", "0");
             var resultList = new List<string>();
-            string filterCode = string.Empty;
-            string finalFilterCode = string.Empty;
 
-            string DBConString = conStrABHIESB;
-
-            SqlConnection dbCon = new SqlConnection(DBConString);
+            SqlConnection dbCon = new SqlConnection(conStrABHIESB);
             try
             {
                 SqlCommand sqlcmd = new SqlCommand("sp_RoomCategory", dbCon);
@@ -530,11 +526,8 @@ namespace GETNetPremium_Portal
         public static string GetHBQuestionsLookup(string keyName)
         {
             string filter_code = string.Empty;
-            string finalFiltercode = string.Empty;
 
-            string DBConString = conStrABHIESB;
-
-            SqlConnection dbCon = new SqlConnection(DBConString);
+            SqlConnection dbCon = new SqlConnection(conStrABHIESB);
             try
             {
                 SqlCommand sqlcmd = new SqlCommand("usp_GetQuestionCodes", dbCon);
@@ -563,11 +556,8 @@ namespace GETNetPremium_Portal
         public static string GetQuestionsLookup(string keyName)
         {
             string filter_code = string.Empty;
-            string finalFiltercode = string.Empty;
 
-            string DBConString = conStrABHIESB;
-
-            SqlConnection dbCon = new SqlConnection(DBConString);
+            SqlConnection dbCon = new SqlConnection(conStrABHIESB);
             try
             {
                 SqlCommand sqlcmd = new SqlCommand("usp_GetQuestionCodes", dbCon);
@@ -750,7 +740,6 @@ namespace GETNetPremium_Portal
 
         public static string GetMemberSubPlanCode(string sumIns, string prodCode, string schemeCode)
         {
-            string memberSubPlanCode = string.Empty;
             return GetPlanSubPLanLookupCode(schemeCode + geSubPlanDesc(sumIns, prodCode, schemeCode), "MEMBER_SUB_PLAN");
         }
 

@@ -137,7 +137,6 @@ namespace GETNetPremium_Portal
             policyNo = (!string.IsNullOrEmpty(policyNo)) ? policyNo.TrimEnd(',') : string.Empty;
             List<string> PolicyNumbers = policyNo.Split(',').ToList<string>();
             string ListGetRenewedQuote = string.Empty;
-            string response = string.Empty;
             foreach (var policyNumber in PolicyNumbers)
             {
                 ListGetRenewedQuote = ListGetRenewedQuote + MakeCallSplit(policyNumber) + ",";
@@ -166,7 +165,6 @@ namespace GETNetPremium_Portal
             objWBLog.uri = URL;
             objWBLog.reqMsg = "";
             objWBLog.reqDT = System.DateTime.Now;
-            string QuoteToConsider = string.Empty;
             try
             {
 
@@ -419,7 +417,7 @@ namespace GETNetPremium_Portal
             {
             }
         }
-        public void SavexRefMMissingAsync(xREFMissingOBJ objWebServiceLog)
+        public void SavexRefMMissingAsync(xREFMissingOBJ objxRefMissingLog)
         {
             try
             {
@@ -433,7 +431,7 @@ namespace GETNetPremium_Portal
                     task = Task.Factory.StartNew(() =>
                     {
                         autoReset.WaitOne();
-                        DBxRefMissing(objWebServiceLog);
+                        DBxRefMissing(objxRefMissingLog);
                     })
 
                     .ContinueWith(t => autoReset.Set());
